@@ -230,7 +230,20 @@ public class HighwayMenu : MonoBehaviour {
 
         StartCoroutine("getMoreGamesPhpData");
         PromiseAdsManager.Instance.ShowAd(GameState.MENU);
+        GoogleIAB.queryInventory(new string[] { "com.integer.highwaycops.noads", "com.integer.highwaycops.40kcash", "com.integer.highwaycops.80kcash", "com.integer.highwaycops.300kcash", "com.integer.highwaycops.650kcash" });
 
+    }
+
+    void OnEnable()
+    {
+        GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+        GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+    }
+
+    void OnDisable()
+    {
+        GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+        GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
     }
 
     void purchaseSucceededEvent(GooglePurchase purchase)
@@ -292,6 +305,7 @@ public class HighwayMenu : MonoBehaviour {
 
         }
         checkLocks();
+        AvailableMoney_txt.text = "$" + HighWayTotalCoins;
     }
 
     void checkLocks()
@@ -378,6 +392,7 @@ public class HighwayMenu : MonoBehaviour {
 
         }
         checkLocks();
+        AvailableMoney_txt.text = "$" + HighWayTotalCoins;
     }
 
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
+using Prime31;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,8 @@ public class MenuTests
         PlayerPrefs.Open(file);
         foreach (var field in initial)
             field.Key.SetValue(null, Copy(field.Value));
+        GoogleIAB.approved.Clear();
+        GoogleIAB.owned.Clear();
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:1");
         Console.SetOut(output);
         Program.Start();
@@ -203,6 +206,38 @@ public class MenuTests
         Assert.Equal(0, Gui("superpack").color.a);
         Assert.False(Gui("check_ok_p1").enabled);
         Assert.Equal("UpgradePage", Menu().pageIs);
+    }
+
+    [Fact]
+    public void ReportedPurchasesAddTheirCoinsAndHideThePack()
+    {
+        Open("TotalCoins\t500");
+        GoogleIAB.approved.AddRange(new[] { "com.integer.highwaycops.40kcash", "com.integer.highwaycops.noads" });
+        Run("tap buycoins_gui", "wait 3", "tap superpack", "tap minipack");
+        Assert.Equal(40500, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+        Assert.Equal("$40500", Text("AvailableMoney_txt").text);
+        Assert.Equal("true", PlayerPrefs.GetString(gameEnum.miniPack));
+        Assert.Equal("", PlayerPrefs.GetString(gameEnum.boosterPack));
+        Assert.Null(GameObject.Find("minipack"));
+        Assert.True(Gui("check_ok_p1").enabled);
+        Assert.NotNull(GameObject.Find("superpack"));
+        Run("tap noads");
+        Assert.Equal("true", PlayerPrefs.GetString("NoAds"));
+        Assert.Null(GameObject.Find("noads"));
+    }
+
+    [Fact]
+    public void OwnedPacksAreRestoredAtStart()
+    {
+        Start();
+        GoogleIAB.owned.AddRange(new[] { "com.integer.highwaycops.80kcash", "com.integer.highwaycops.noads" });
+        Run("wait 0.1");
+        Assert.Equal(80000, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+        Assert.Equal("$80000", Text("AvailableMoney_txt").text);
+        Assert.Equal("true", PlayerPrefs.GetString(gameEnum.boosterPack));
+        Assert.Equal("true", PlayerPrefs.GetString("NoAds"));
+        Assert.Null(GameObject.Find("superpack"));
+        Assert.NotNull(GameObject.Find("minipack"));
     }
 
     [Fact]
