@@ -660,6 +660,40 @@ public class HighwayMenu : MonoBehaviour {
                     }
                 }
              }
+            if (freecoins_gui.GetScreenRect().Contains(Input.mousePosition) && !Inminiscreen)
+             {
+                if (freecoins_gui.guiTexture.color.a == 1)
+                {
+                    iTween.FadeTo(freecoins_gui.gameObject, iTween.Hash("alpha", .1, "time", .1));
+                    iTween.FadeTo(freecoins_gui.gameObject, iTween.Hash("alpha", 1, "time", .2, "delay", .3));
+                    moregamesgui.SetActive(false);
+
+                    Infreecoinss = true;
+                    iTween.FadeTo(transperent_gui.gameObject, iTween.Hash("alpha", .65f, "time", .5f, "delay", .1));
+                    iTween.FadeTo(like_free.gameObject, iTween.Hash("alpha", 1, "time", .5f, "delay", .5f));
+                    iTween.FadeTo(share_free.gameObject, iTween.Hash("alpha", 1, "time", .5f, "delay", .8f));
+                    iTween.FadeTo(download_free.gameObject, iTween.Hash("alpha", 1, "time", .5f, "delay", 1f));
+                    iTween.FadeTo(home_gui.gameObject, iTween.Hash("alpha", 1, "time", .5f, "delay", 1.5f));
+                    pageIs = "freecoins";
+                    StartCoroutine("sendtominscreen");
+
+                    if (PlayerPrefs.GetString(gameEnum.likedFree) == "true")
+                    {
+                        check_ok_like.enabled = true;
+
+                    }
+                    if (PlayerPrefs.GetString(gameEnum.SharedFree) == "true")
+                    {
+                        check_ok_share.enabled = true;
+
+                    }
+                    if (PlayerPrefs.GetString(gameEnum.DownloadedFree) == "true")
+                    {
+                        check_ok_download.enabled = true;
+
+                    }
+                }
+             }
 
 
              if (home_gui.GetScreenRect().Contains(Input.mousePosition) && Inminiscreen)

@@ -241,11 +241,31 @@ public class MenuTests
     }
 
     [Fact]
-    public void WithNoServerTheMoreGamesIdErrorIsPrinted()
+    public void FreeCoinsPayEachRewardOnce()
     {
-        Start();
-        Run("wait 0.1");
+        Open();
+        Run("tap freecoins_gui", "wait 3", "tap like_free", "wait 4.9");
+        Assert.Contains("OpenURL https://www.facebook.com/examplegames", output.ToString());
+        Assert.Equal("$0", Text("AvailableMoney_txt").text);
+        Run("tap share_free", "tap download_free", "wait 3");
+        Assert.Equal(3500, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+        Run("wait 2.1");
+        Assert.Equal("$4500", Text("AvailableMoney_txt").text);
+        Assert.Equal(4500, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+        foreach (string key in new[] { gameEnum.likedFree, gameEnum.SharedFree, gameEnum.DownloadedFree })
+            Assert.Equal("true", PlayerPrefs.GetString(key));
+        Assert.True(Gui("check_ok_like").enabled && Gui("check_ok_share").enabled && Gui("check_ok_download").enabled);
+        Run("tap like_free", "tap share_free", "tap download_free", "wait 6");
+        Assert.Equal(4500, PlayerPrefs.GetInt(gameEnum.TotalCoins));
+    }
+
+    [Fact]
+    public void WithNoServerTheDefaultGameIdIsDownloaded()
+    {
+        Open();
         Assert.Contains("devlog error getting dggame data: Connection refused", output.ToString());
+        Run("tap freecoins_gui", "wait 3", "tap download_free");
+        Assert.Contains("OpenURL market://details?id=com.integer.highwaycops\n", output.ToString());
     }
 
     [Fact]
