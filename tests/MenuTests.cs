@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -266,6 +269,32 @@ public class MenuTests
         Assert.Contains("devlog error getting dggame data: Connection refused", output.ToString());
         Run("tap freecoins_gui", "wait 3", "tap download_free");
         Assert.Contains("OpenURL market://details?id=com.integer.highwaycops\n", output.ToString());
+    }
+
+    [Fact]
+    public void TheServedGameIdReachesTheDownloadAddress()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        string server = Path.Combine(AppContext.BaseDirectory, "../../../../stubs/moregames.py");
+        using (Process moregames = Process.Start("python3", new[] { server, "com.example.served", port.ToString() }))
+        {
+            for (int tries = 0; !Listening(port) && tries < 100; tries++)
+                Thread.Sleep(50);
+            Start();
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+            Run("wait 9", "tap taptouch", "wait 4", "tap freecoins_gui", "wait 3", "tap download_free");
+            moregames.Kill();
+        }
+        Assert.Contains("OpenURL market://details?id=com.example.served\n", output.ToString());
+    }
+
+    static bool Listening(int port)
+    {
+        try { new TcpClient("127.0.0.1", port).Dispose(); return true; }
+        catch (SocketException) { return false; }
     }
 
     [Fact]
