@@ -119,9 +119,9 @@ check_ok_p5 .5 .5 20 20";
         return o;
     }
 
-    static GUIText Text(string name, float x, float y, string text, Transform parent = null)
+    static GUIText Text(string name, float x, float y, string text)
     {
-        GUIText gui = Place(name, x, y, 0, parent).AddComponent<GUIText>();
+        GUIText gui = Place(name, x, y).AddComponent<GUIText>();
         gui.text = text;
         return gui;
     }
