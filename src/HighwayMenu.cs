@@ -261,7 +261,7 @@ public class HighwayMenu : MonoBehaviour {
         if (purchase.productId == "com.integer.highwaycops.40kcash")
         {
             HighWayTotalCoins += 40000;
-            PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+            PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
             PlayerPrefs.Save();
             HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
             PlayerPrefs.SetString(gameEnum.miniPack, "true");
@@ -271,7 +271,7 @@ public class HighwayMenu : MonoBehaviour {
         if (purchase.productId == "com.integer.highwaycops.80kcash")
         {
             HighWayTotalCoins += 80000;
-            PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+            PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
             PlayerPrefs.Save();
             HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -283,7 +283,7 @@ public class HighwayMenu : MonoBehaviour {
         if (purchase.productId == "com.integer.highwaycops.300kcash")
         {
             HighWayTotalCoins += 300000;
-            PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+            PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
             PlayerPrefs.Save();
             HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -295,7 +295,7 @@ public class HighwayMenu : MonoBehaviour {
         if (purchase.productId == "com.integer.highwaycops.650kcash")
         {
             HighWayTotalCoins += 650000;
-            PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+            PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
             PlayerPrefs.Save();
             HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -351,7 +351,7 @@ public class HighwayMenu : MonoBehaviour {
             if (p.productId == "com.integer.highwaycops.40kcash")
             {
                 HighWayTotalCoins += 40000;
-                PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+                PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
                 PlayerPrefs.Save();
                 HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
                 PlayerPrefs.SetString(gameEnum.miniPack, "true");
@@ -360,7 +360,7 @@ public class HighwayMenu : MonoBehaviour {
             if (p.productId == "com.integer.highwaycops.80kcash")
             {
                 HighWayTotalCoins += 80000;
-                PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+                PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
                 PlayerPrefs.Save();
                 HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -370,7 +370,7 @@ public class HighwayMenu : MonoBehaviour {
             if (p.productId == "com.integer.highwaycops.300kcash")
             {
                 HighWayTotalCoins += 300000;
-                PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+                PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
                 PlayerPrefs.Save();
                 HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -380,7 +380,7 @@ public class HighwayMenu : MonoBehaviour {
             if (p.productId == "com.integer.highwaycops.650kcash")
             {
                 HighWayTotalCoins += 650000;
-                PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+                PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
                 PlayerPrefs.Save();
                 HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
 
@@ -481,7 +481,7 @@ public class HighwayMenu : MonoBehaviour {
                 ShowSettingsPage();
 
             }
-            if (moregamesgui.GetComponent<GUITexture>().GetScreenRect().Contains(Input.mousePosition) && moregamesgui.guiTexture.enabled && !Inminiscreen)
+            if (moregamesgui.GetComponent<GUITexture>().GetScreenRect().Contains(Input.mousePosition) && moregamesgui.guiTexture.enabled && moregamesgui.guiTexture.color.a > 0 && !Inminiscreen)
             {
                 PromiseAdsManager.Instance.ShowMoreGamesNew();
 
@@ -536,7 +536,7 @@ public class HighwayMenu : MonoBehaviour {
                 {
                     HighWayTotalCoins -= CarPrices[PoliceCarNumber];
                     AvailableMoney_txt.text = "$" + HighWayTotalCoins;
-                    PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+                    PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
                     PlayerPrefs.Save();
                     CarsBuyed[PoliceCarNumber] = 1;
                     costbox_gui.enabled = false;
@@ -962,7 +962,7 @@ public class HighwayMenu : MonoBehaviour {
         HighWayTotalCoins += 1000;
         check_ok_like.enabled = true;
         PlayerPrefs.SetString(gameEnum.likedFree, "true");
-        PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+        PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
         PlayerPrefs.Save();
         HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
         AvailableMoney_txt.text = "$" + HighWayTotalCoins;
@@ -973,7 +973,7 @@ public class HighwayMenu : MonoBehaviour {
         HighWayTotalCoins += 1000;
         check_ok_share.enabled = true;
         PlayerPrefs.SetString(gameEnum.SharedFree, "true");
-        PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+        PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
         PlayerPrefs.Save();
         HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
         AvailableMoney_txt.text = "$" + HighWayTotalCoins;
@@ -983,7 +983,7 @@ public class HighwayMenu : MonoBehaviour {
         HighWayTotalCoins += 2500;
         check_ok_download.enabled = true;
         PlayerPrefs.SetString(gameEnum.DownloadedFree, "true");
-        PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+        PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
         PlayerPrefs.Save();
         HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
         AvailableMoney_txt.text = "$" + HighWayTotalCoins;
@@ -1000,7 +1000,7 @@ public class HighwayMenu : MonoBehaviour {
         HighWayTotalCoins += 1000;
         check_ok_share.enabled = true;
         PlayerPrefs.SetString(gameEnum.SharedFree, "true");
-        PlayerPrefs.SetInt(gameEnum.TotalCoins, int.Parse(HighWayTotalCoins.ToString()));
+        PlayerPrefs.SetInt(gameEnum.TotalCoins, (int)HighWayTotalCoins);
         PlayerPrefs.Save();
         HighWayTotalCoins = PlayerPrefs.GetInt(gameEnum.TotalCoins);
         AvailableMoney_txt.text = "$" + HighWayTotalCoins;
