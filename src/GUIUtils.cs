@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GUIItils {
+public class GUIUtils {
 
     // Finds the named GUITexture and fits its pixelInset, laid out for 800x480, to the screen.
     public static GUITexture FindAndFit(string name)
