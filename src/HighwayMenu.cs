@@ -18,7 +18,7 @@ public class HighwayMenu : MonoBehaviour {
     GUITexture freecoins_gui, buycoins_gui;
 
     public GameObject SecondCamera;
-    GameObject bb, bb2;
+    GameObject outgoingCar, incomingCar;
     public Transform dummypos1, dummypos2, dummypos3;
     public GameObject[] PoliceCars;
     public static int PoliceCarNumber = 0;
@@ -106,9 +106,9 @@ public class HighwayMenu : MonoBehaviour {
 
 
 
-        foreach (GameObject L in PoliceCars)
+        foreach (GameObject car in PoliceCars)
         {
-            L.SetActive(false);
+            car.SetActive(false);
         }
         PoliceCars[PoliceCarNumber].SetActive(true);
         PoliceCars[PoliceCarNumber].transform.position = dummypos3.transform.position;
@@ -842,9 +842,9 @@ public class HighwayMenu : MonoBehaviour {
                      pageIs = "ClickedNext";
                      runnRotation = true;
 
-                     bb = PoliceCars[PoliceCarNumber];
+                     outgoingCar = PoliceCars[PoliceCarNumber];
                      PoliceCars[PoliceCarNumber + 1].SetActive(true);
-                     bb2 = PoliceCars[PoliceCarNumber + 1];
+                     incomingCar = PoliceCars[PoliceCarNumber + 1];
 
                      PoliceCarNumber++;
                      StartCoroutine("removeclick");
@@ -878,9 +878,9 @@ public class HighwayMenu : MonoBehaviour {
                      iTween.FadeTo(prevarrow.gameObject, iTween.Hash("alpha", 1, "time", .1, "delay", .2));
                      pageIs = "ClickedPrev";
                      runnRotation = true;
-                     bb = PoliceCars[PoliceCarNumber];
+                     outgoingCar = PoliceCars[PoliceCarNumber];
                      PoliceCars[PoliceCarNumber - 1].SetActive(true);
-                     bb2 = PoliceCars[PoliceCarNumber - 1];
+                     incomingCar = PoliceCars[PoliceCarNumber - 1];
                      PoliceCarNumber--;
                      StartCoroutine("removeclick");
                      singleShotSound.GetComponent<AudioSource>().clip = CarSwap;
@@ -911,8 +911,8 @@ public class HighwayMenu : MonoBehaviour {
         if (pageIs == "ClickedPrev")
         {
             
-            iTween.MoveTo(bb, iTween.Hash("x", dummypos2.transform.position.x, "y", dummypos2.transform.position.y, "z", dummypos2.transform.position.z, "time", 3));
-            iTween.MoveTo(bb2, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
+            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos2.transform.position.x, "y", dummypos2.transform.position.y, "z", dummypos2.transform.position.z, "time", 3));
+            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
 
             if (PoliceCarNumber == 0)
             {
@@ -929,8 +929,8 @@ public class HighwayMenu : MonoBehaviour {
         if (pageIs == "ClickedNext")
         {
             
-            iTween.MoveTo(bb, iTween.Hash("x", dummypos1.transform.position.x, "y", dummypos1.transform.position.y, "z", dummypos1.transform.position.z, "time", 3));
-            iTween.MoveTo(bb2, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
+            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos1.transform.position.x, "y", dummypos1.transform.position.y, "z", dummypos1.transform.position.z, "time", 3));
+            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
 
             if (PoliceCarNumber > 0)
             {
