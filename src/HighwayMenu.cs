@@ -183,7 +183,7 @@ public class HighwayMenu : MonoBehaviour {
         iTween.FadeTo(hugepack.gameObject, iTween.Hash("alpha", 0, "time", 0));
         iTween.FadeTo(noads.gameObject, iTween.Hash("alpha", 0, "time", 0));
 
-        upgardePageButtonsReset();
+        upgradePageButtonsReset();
         settingPageButtonsReset();
 
         if (callstore)
@@ -209,7 +209,7 @@ public class HighwayMenu : MonoBehaviour {
 
             settingPageButtonsReset();
 
-            ShowupgardePageButtons();
+            ShowupgradePageButtons();
 
 
             CamRef = cam4a;
@@ -396,7 +396,7 @@ public class HighwayMenu : MonoBehaviour {
     }
 
 
-    void upgardePageButtonsReset()
+    void upgradePageButtonsReset()
     {
         iTween.FadeTo(carCost_txt.gameObject, iTween.Hash("alpha", 0, "time", 0));
         iTween.MoveTo(costbox_gui.gameObject, iTween.Hash("y", -1, "time", 0));
@@ -459,7 +459,7 @@ public class HighwayMenu : MonoBehaviour {
                         taptocontinue.gameObject.SetActive(false);
                         iTween.FadeTo(taptocontinue.gameObject, iTween.Hash("alpha", 0, "time", .1, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop));
                         menubg.SetActive(false);
-                        AtfirstShowupgardePageButtons();
+                        AtfirstShowupgradePageButtons();
                         upgrade = true;
                     }
                 }
@@ -477,7 +477,7 @@ public class HighwayMenu : MonoBehaviour {
                 singleShotSound.GetComponent<AudioSource>().clip = sirenSingle;
                 singleShotSound.GetComponent<AudioSource>().PlayOneShot(sirenSingle);
                 singleShotSound.GetComponent<AudioSource>().volume = 0.4f;
-                upgardePageButtonsReset();
+                upgradePageButtonsReset();
                 ShowSettingsPage();
 
             }
@@ -507,7 +507,7 @@ public class HighwayMenu : MonoBehaviour {
 
 
                 settingPageButtonsReset();
-                ShowupgardePageButtons();
+                ShowupgradePageButtons();
 
             }
 
@@ -1020,10 +1020,10 @@ public class HighwayMenu : MonoBehaviour {
         pageIs = "UpgradePage";
     }
 
-    void AtfirstShowupgardePageButtons()
+    void AtfirstShowupgradePageButtons()
     {
         pageIs = "UpgradePage";
-        ShowupgardePageButtons();
+        ShowupgradePageButtons();
         iTween.FadeTo(upgrade_btn.gameObject, iTween.Hash("alpha", .1f, "time", 1f, "delay", 1.0f));
         iTween.FadeTo(settings_btn.gameObject, iTween.Hash("alpha", 1, "time", 2, "delay", 1f));
         iTween.FadeTo(availablemoney_gui.gameObject, iTween.Hash("alpha", 1, "time", 1, "delay", 1.5f));
@@ -1062,7 +1062,7 @@ public class HighwayMenu : MonoBehaviour {
 
     }
 
-    void ShowupgardePageButtons()
+    void ShowupgradePageButtons()
     {
         pageIs = "UpgradePage";
         print("aaasssd");
