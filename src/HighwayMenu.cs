@@ -111,7 +111,7 @@ public class HighwayMenu : MonoBehaviour {
             car.SetActive(false);
         }
         PoliceCars[PoliceCarNumber].SetActive(true);
-        PoliceCars[PoliceCarNumber].transform.position = dummypos3.transform.position;
+        PoliceCars[PoliceCarNumber].transform.position = dummypos3.position;
 
 
         removetitle = false;
@@ -414,7 +414,7 @@ public class HighwayMenu : MonoBehaviour {
 
         iTween.FadeTo(timuzsetting_gui.gameObject, iTween.Hash("alpha", 0, "time", 0));
         iTween.FadeTo(soundGui.gameObject, iTween.Hash("alpha", 0, "time", 0));
-        iTween.FadeTo(moregamesgui.gameObject, iTween.Hash("alpha", 0, "time", 0));
+        iTween.FadeTo(moregamesgui, iTween.Hash("alpha", 0, "time", 0));
 
 
     }
@@ -503,7 +503,7 @@ public class HighwayMenu : MonoBehaviour {
 
                 GetComponent<Camera>().enabled = true;
 
-                SecondCamera.gameObject.SetActive(false);
+                SecondCamera.SetActive(false);
 
 
                 settingPageButtonsReset();
@@ -911,8 +911,8 @@ public class HighwayMenu : MonoBehaviour {
         if (pageIs == "ClickedPrev")
         {
             
-            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos2.transform.position.x, "y", dummypos2.transform.position.y, "z", dummypos2.transform.position.z, "time", 3));
-            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
+            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos2.position.x, "y", dummypos2.position.y, "z", dummypos2.position.z, "time", 3));
+            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.position.x, "y", dummypos3.position.y, "z", dummypos3.position.z, "time", 3));
 
             if (PoliceCarNumber == 0)
             {
@@ -929,8 +929,8 @@ public class HighwayMenu : MonoBehaviour {
         if (pageIs == "ClickedNext")
         {
             
-            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos1.transform.position.x, "y", dummypos1.transform.position.y, "z", dummypos1.transform.position.z, "time", 3));
-            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.transform.position.x, "y", dummypos3.transform.position.y, "z", dummypos3.transform.position.z, "time", 3));
+            iTween.MoveTo(outgoingCar, iTween.Hash("x", dummypos1.position.x, "y", dummypos1.position.y, "z", dummypos1.position.z, "time", 3));
+            iTween.MoveTo(incomingCar, iTween.Hash("x", dummypos3.position.x, "y", dummypos3.position.y, "z", dummypos3.position.z, "time", 3));
 
             if (PoliceCarNumber > 0)
             {
@@ -1092,17 +1092,17 @@ public class HighwayMenu : MonoBehaviour {
 
         iTween.FadeTo(timuzsetting_gui.gameObject, iTween.Hash("alpha", 1, "time", 1, "delay", .5f));
         iTween.FadeTo(soundGui.gameObject, iTween.Hash("alpha", 1, "time", 2, "delay", .6f));
-        iTween.FadeTo(moregamesgui.gameObject, iTween.Hash("alpha", 1, "time", 2, "delay", .6f));
+        iTween.FadeTo(moregamesgui, iTween.Hash("alpha", 1, "time", 2, "delay", .6f));
     }
 
     IEnumerator Showtitle()
     {
 
         yield return new WaitForSeconds(5f);
-        iTween.FadeTo(bribeviaLogo.gameObject, iTween.Hash("alpha", 0, "time", .3));
+        iTween.FadeTo(bribeviaLogo, iTween.Hash("alpha", 0, "time", .3));
         menubg.SetActive(true);
-        iTween.FadeFrom(menubg.gameObject, iTween.Hash("alpha", 0, "time", 2f, "delay", 0.01));
-        iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 1, "time", 1));
+        iTween.FadeFrom(menubg, iTween.Hash("alpha", 0, "time", 2f, "delay", 0.01));
+        iTween.FadeTo(menubg, iTween.Hash("alpha", 1, "time", 1));
         yield return new WaitForSeconds(2f);
         bribeviaLogo.SetActive(false);
         SpeedPos = 1.0f;

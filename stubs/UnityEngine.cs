@@ -159,7 +159,6 @@ namespace UnityEngine
             scene.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
